@@ -962,9 +962,8 @@ namespace Execl
             }
             else if (str_listboxtype == "2")
             {
-                // Remove takes an item, not an index, so this only removes an entry equal to the
-                // boxed count value.
-                li_box.Items.Remove(li_box.Items.Count);
+                // Removes the last line, such as a progress line added with mode "1".
+                li_box.Items.RemoveAt(li_box.Items.Count - 1);
             }
             else if (str_listboxtype == "3")
             {

@@ -108,31 +108,33 @@ namespace Execl
             for (int i = rowindex + 1; i <= rowindex + rowsize; ++i)
             {
                 DataRow row = table.NewRow();
+                // Table columns exist only for matched headers, in sheet order, so column counts
+                // the matched cells to find the one this value goes to.
+                int column = 0;
                 for (int a = cellindex; a < cellindex + cellsize; ++a)
                 {
                     if (index.IndexOf("," + a.ToString() + ",") >= 0)
                     {
-                        ICell cell = sheet.GetRow(i).GetCell(a); //神经判定常用变量风格
+                        ICell cell = sheet.GetRow(i).GetCell(a, MissingCellPolicy.CREATE_NULL_AS_BLANK); //神经判定常用变量风格
                         switch (cell.CellType)
                         {
                             case CellType.String:
-                                // Writes at a - cellindex, so the table columns line up only when
-                                // every column in range was matched; a gap shifts later values.
-                                row[a - cellindex] = cell.StringCellValue;
+                                row[column] = cell.StringCellValue;
                                 break;
                             case CellType.Numeric:
-                                row[a - cellindex] = cell.NumericCellValue;
+                                row[column] = cell.NumericCellValue;
                                 break;
                             case CellType.Boolean:
-                                row[a - cellindex] = cell.BooleanCellValue;
+                                row[column] = cell.BooleanCellValue;
                                 break;
                             case CellType.Error:
-                                row[a - cellindex] = cell.ErrorCellValue;
+                                row[column] = cell.ErrorCellValue;
                                 break;
                             default:
-                                row[a - cellindex] = "";
+                                row[column] = "";
                                 break;
                         }
+                        column++;
                     }
                 }
                 table.Rows.Add(row);
@@ -168,29 +170,31 @@ namespace Execl
             for (int i = rowindex + 1; i <= sheet.LastRowNum; ++i) 
             {
                 DataRow row = table.NewRow(); 
+                int column = 0;
                 for (int a = cellindex; a < cellindex + cellsize; ++a) 
                 {
                     if (index.IndexOf("," + a.ToString() + ",") >= 0)
                     {
-                        ICell cell = sheet.GetRow(i).GetCell(a); //神经判定常用变量风格
+                        ICell cell = sheet.GetRow(i).GetCell(a, MissingCellPolicy.CREATE_NULL_AS_BLANK); //神经判定常用变量风格
                         switch (cell.CellType)
                         {
                             case CellType.String:
-                                row[a - cellindex] = cell.StringCellValue;
+                                row[column] = cell.StringCellValue;
                                 break;
                             case CellType.Numeric:
-                                row[a - cellindex] = cell.NumericCellValue;
+                                row[column] = cell.NumericCellValue;
                                 break;
                             case CellType.Boolean:
-                                row[a - cellindex] = cell.BooleanCellValue;
+                                row[column] = cell.BooleanCellValue;
                                 break;
                             case CellType.Error:
-                                row[a - cellindex] = cell.ErrorCellValue;
+                                row[column] = cell.ErrorCellValue;
                                 break;
                             default:
-                                row[a - cellindex] = "";
+                                row[column] = "";
                                 break;
                         }
+                        column++;
                     }
                 }
                 table.Rows.Add(row);
@@ -223,7 +227,7 @@ namespace Execl
                 if (dt != null && dt.Rows.Count != 0)
                     sqlBC.WriteToServer(dt);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // On failure the batch is split in half and each half retried recursively, so good
                 // rows still load and a failing single row is the base case.
@@ -237,10 +241,9 @@ namespace Execl
                 for (int i = newcount; i < dt.Rows.Count; ++i)
                     newdt.ImportRow(dt.Rows[i]);
                 ToServer(newdt, tablename, conStr);
-                // The original error is rethrown after the halves, so a caller sees the exception
-                // even when the halves loaded; nested calls that themselves rethrow stop the
-                // second half from running.
-                throw ex;
+                // Both halves are tried whatever the other gave; false tells the caller that at
+                // least one row did not load.
+                return false;
             }
             finally
             {
