@@ -1,0 +1,1 @@
+CREATE TABLE ai_contrast (name NVARCHAR(100) NOT NULL, result NVARCHAR(100) NULL)
