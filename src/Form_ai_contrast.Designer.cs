@@ -119,6 +119,7 @@ namespace Execl
             // 
             this.dgv_two.AllowUserToAddRows = false;
             this.dgv_two.AutoGenerateColumns = false;
+            this.dgv_two.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dgv_two.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgv_two.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.name,
@@ -134,14 +135,12 @@ namespace Execl
             this.name.DataPropertyName = "name";
             this.name.HeaderText = "名称";
             this.name.Name = "name";
-            this.name.Width = 150;
             // 
             // result
             // 
             this.result.DataPropertyName = "result";
             this.result.HeaderText = "结果";
             this.result.Name = "result";
-            this.result.Width = 150;
             // 
             // lbx_info
             // 
