@@ -3,11 +3,7 @@
 # 没有显示器的机器上：xvfb-run -a bash start.sh
 set -e
 cd "$(dirname "$0")"
-if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
-  [ "$(id -u)" = 0 ] || sudo=sudo
-  $sudo apt-get update && DEBIAN_FRONTEND=noninteractive $sudo apt-get install -y mono-complete xvfb
-fi
-dotnet build Execl.sln
+bash build.sh
 mkdir -p data
 if ! (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null; then
   nohup mono stubs/SqlServer/bin/Debug/net48/SqlServer.exe 14330 sql/ai_contrast.sql data > data/SqlServer.log 2>&1 &

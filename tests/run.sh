@@ -2,11 +2,7 @@
 # 测试命令：缺Mono或Xvfb时以apt-get装上，构建，启动SQL Server替身，在xvfb-run下跑全部测试，最后停掉替身。
 set -e
 cd "$(dirname "$0")/.."
-if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
-  [ "$(id -u)" = 0 ] || sudo=sudo
-  $sudo apt-get update && DEBIAN_FRONTEND=noninteractive $sudo apt-get install -y mono-complete xvfb
-fi
-dotnet build Execl.sln
+bash build.sh
 port=14331
 data=$(mktemp -d)
 mono stubs/SqlServer/bin/Debug/net48/SqlServer.exe $port sql/ai_contrast.sql "$data" &

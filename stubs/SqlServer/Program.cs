@@ -22,7 +22,11 @@ namespace SqlServer
     {
         public string Name;
         /// <summary>
-        /// NVARCHAR(n)的n
+        /// TDS的类型：表中的列都是NVARCHAR，查询结果里另有INT与VARBINARY
+        /// </summary>
+        public byte Type = TokenWriter.NVarChar;
+        /// <summary>
+        /// NVARCHAR(n)的n，VARBINARY(n)的n；INT不用
         /// </summary>
         public int Length;
         public bool Nullable;
@@ -36,7 +40,6 @@ namespace SqlServer
         #region 常量
         const byte SqlBatch = 0x01, Attention = 0x06, BulkLoad = 0x07, Login7 = 0x10, PreLogin = 0x12, Reply = 0x04;
         const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttention = 0x20;
-        const byte Int4 = TokenWriter.Int4, NVarChar = TokenWriter.NVarChar, BigVarBinary = 0xA5;
         const int PacketSize = 4096;
         const string CollationName = "Chinese_PRC_CI_AS";
         #endregion
@@ -214,16 +217,16 @@ namespace SqlServer
                 return;
             }
             // select @@trancount
-            w.ColumnsMetadata(new[] { "" }, new[] { Int4 }, new[] { 0 }, new[] { false });
+            w.ColumnsMetadata(new Column { Name = "", Type = TokenWriter.Int4 });
             w.Row(0);
             w.Done(DoneMore | DoneCount, 0xC1, 1);
             // SET FMTONLY ON select * from <表>：只有列的元数据
-            w.ColumnsMetadata(columns.Select(c => c.Name).ToArray(), columns.Select(c => NVarChar).ToArray(),
-                columns.Select(c => c.Length).ToArray(), columns.Select(c => c.Nullable).ToArray());
+            w.ColumnsMetadata(columns.ToArray());
             w.Done(DoneMore | DoneCount, 0xC1, 0);
             // sp_tablecollations_100：每列一行
-            w.ColumnsMetadata(new[] { "colid", "name", "tds_collation", "collation_name" }, new[] { Int4, NVarChar, BigVarBinary, NVarChar },
-                new[] { 0, 128, 5, 128 }, new[] { false, false, true, true });
+            w.ColumnsMetadata(new Column { Name = "colid", Type = TokenWriter.Int4 }, new Column { Name = "name", Length = 128 },
+                new Column { Name = "tds_collation", Type = TokenWriter.BigVarBinary, Length = 5, Nullable = true },
+                new Column { Name = "collation_name", Length = 128, Nullable = true });
             for (int i = 0; i < columns.Count; i++)
                 w.Row(i + 1, columns[i].Name, TokenWriter.Collation, CollationName);
             w.Done(DoneCount, 0xC1, columns.Count);
@@ -247,7 +250,7 @@ namespace SqlServer
             for (int i = 0; i < count; i++)
             {
                 pos += 6;   // UserType, Flags
-                if (message[pos] != NVarChar)
+                if (message[pos] != TokenWriter.NVarChar)
                 {
                     NotDone(w, "column type 0x" + message[pos].ToString("X2"));
                     return;
@@ -307,7 +310,7 @@ namespace SqlServer
     /// </summary>
     class TokenWriter
     {
-        public const byte Int4 = 0x38, NVarChar = 0xE7;
+        public const byte Int4 = 0x38, NVarChar = 0xE7, BigVarBinary = 0xA5;
         /// <summary>
         /// Chinese_PRC_CI_AS：LCID 0x0804，忽略大小写、假名与全半角
         /// </summary>
@@ -383,25 +386,25 @@ namespace SqlServer
         }
 
         /// <summary>
-        /// COLMETADATA；lengths为NVARCHAR的字符数或VARBINARY的字节数，INT不用
+        /// COLMETADATA：各列的类型、长度、可否为空与列名
         /// </summary>
-        public void ColumnsMetadata(string[] names, byte[] types, int[] lengths, bool[] nullables)
+        public void ColumnsMetadata(params Column[] columns)
         {
             w.Write((byte)0x81);
-            w.Write((ushort)names.Length);
-            for (int i = 0; i < names.Length; i++)
+            w.Write((ushort)columns.Length);
+            foreach (Column column in columns)
             {
                 w.Write(0u);
-                w.Write((ushort)(0x04 | (nullables[i] ? 0x01 : 0x00)));    // 可读写，可否为空
-                w.Write(types[i]);
-                if (types[i] == NVarChar)
+                w.Write((ushort)(0x04 | (column.Nullable ? 0x01 : 0x00)));    // 可读写，可否为空
+                w.Write(column.Type);
+                if (column.Type == NVarChar)
                 {
-                    w.Write((ushort)(lengths[i] * 2));
+                    w.Write((ushort)(column.Length * 2));
                     w.Write(Collation);
                 }
-                else if (types[i] != Int4)
-                    w.Write((ushort)lengths[i]);
-                BVarChar(w, names[i]);
+                else if (column.Type != Int4)
+                    w.Write((ushort)column.Length);
+                BVarChar(w, column.Name);
             }
         }
 
