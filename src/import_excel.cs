@@ -93,9 +93,9 @@ namespace Execl
             {
                 for (int j = 0; j < Parameters.Count; ++j)
                 {
-                    // Row 0 must be the header row; a header cell missing from the mapping is
-                    // skipped and gets no table column.
-                    if (Parameters[j].Excelfield.Trim() == sheet.GetRow(0).GetCell(a).ToString().Trim())
+                    // Row 0 must be the header row; a header cell missing from the mapping, or
+                    // blank, is skipped and gets no table column.
+                    if (Parameters[j].Excelfield.Trim() == sheet.GetRow(0).GetCell(a, MissingCellPolicy.CREATE_NULL_AS_BLANK).ToString().Trim())
                     {
                         index += a + ",";
                         DataColumn dc = new DataColumn(Parameters[j].Datefield.Trim());
@@ -110,13 +110,15 @@ namespace Execl
                 DataRow row = table.NewRow();
                 // Table columns exist only for matched headers, in sheet order, so column counts
                 // the matched cells to find the one this value goes to.
+                // A row missing from the sheet reads as blank cells, and a formula cell as the
+                // result Excel saved with it.
                 int column = 0;
                 for (int a = cellindex; a < cellindex + cellsize; ++a)
                 {
                     if (index.IndexOf("," + a.ToString() + ",") >= 0)
                     {
-                        ICell cell = sheet.GetRow(i).GetCell(a, MissingCellPolicy.CREATE_NULL_AS_BLANK); //神经判定常用变量风格
-                        switch (cell.CellType)
+                        ICell cell = (sheet.GetRow(i) ?? sheet.CreateRow(i)).GetCell(a, MissingCellPolicy.CREATE_NULL_AS_BLANK); //神经判定常用变量风格
+                        switch (cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType)
                         {
                             case CellType.String:
                                 row[column] = cell.StringCellValue;
@@ -157,7 +159,7 @@ namespace Execl
             {
                 for (int j = 0; j < Parameters.Count; ++j)
                 {
-                    if (Parameters[j].Excelfield.Trim() == sheet.GetRow(0).GetCell(a).ToString().Trim())
+                    if (Parameters[j].Excelfield.Trim() == sheet.GetRow(0).GetCell(a, MissingCellPolicy.CREATE_NULL_AS_BLANK).ToString().Trim())
                     {
                         index += a + ",";
                         DataColumn dc = new DataColumn(Parameters[j].Datefield.Trim());
@@ -175,8 +177,8 @@ namespace Execl
                 {
                     if (index.IndexOf("," + a.ToString() + ",") >= 0)
                     {
-                        ICell cell = sheet.GetRow(i).GetCell(a, MissingCellPolicy.CREATE_NULL_AS_BLANK); //神经判定常用变量风格
-                        switch (cell.CellType)
+                        ICell cell = (sheet.GetRow(i) ?? sheet.CreateRow(i)).GetCell(a, MissingCellPolicy.CREATE_NULL_AS_BLANK); //神经判定常用变量风格
+                        switch (cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType)
                         {
                             case CellType.String:
                                 row[column] = cell.StringCellValue;

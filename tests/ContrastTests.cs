@@ -49,13 +49,15 @@ namespace Execl.Tests
         [Fact]
         public void ToDataTable_PutsEachValueUnderItsOwnHeader()
         {
-            import_excel excel = new import_excel(Make(Row("名称", "备注", "结果"), Row("苹果", "红", "水果")));
+            // 表头有未对照的列与空单元格，第2行不存在，结果由公式得出
+            import_excel excel = new import_excel(Make(Row("名称", "备注", null, "结果"), null, Row("苹果", "红", "绿", "=\"水\"&\"果\"")));
             excel.Parameters.Add("name", "名称");
             excel.Parameters.Add("result", "结果");
-            foreach (DataTable table in new[] { excel.ToDataTable(0, 0, 3), excel.ToDataTable(0, 1, 0, 3) })
+            foreach (DataTable table in new[] { excel.ToDataTable(0, 0, 4), excel.ToDataTable(0, 2, 0, 4) })
             {
-                Assert.Equal("苹果", table.Rows[0]["name"]);
-                Assert.Equal("水果", table.Rows[0]["result"]);
+                Assert.Equal("", table.Rows[0]["name"]);
+                Assert.Equal("苹果", table.Rows[1]["name"]);
+                Assert.Equal("水果", table.Rows[1]["result"]);
             }
         }
 

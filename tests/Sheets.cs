@@ -13,7 +13,7 @@ namespace Execl.Tests
     static class Sheets
     {
         /// <summary>
-        /// 以NPOI写一个.xlsx；null为不存在的单元格
+        /// 以NPOI写一个.xlsx；null为不存在的行或单元格，以=开头的为公式
         /// </summary>
         public static string Make(params string[][] rows)
         {
@@ -21,11 +21,16 @@ namespace Execl.Tests
             XSSFSheet sheet = (XSSFSheet)workbook.CreateSheet("Sheet1");
             for (int r = 0; r < rows.Length; r++)
             {
+                if (rows[r] == null)
+                    continue;
                 var row = sheet.CreateRow(r);
                 for (int c = 0; c < rows[r].Length; c++)
-                    if (rows[r][c] != null)
+                    if (rows[r][c] != null && rows[r][c].StartsWith("="))
+                        row.CreateCell(c).SetCellFormula(rows[r][c].Substring(1));
+                    else if (rows[r][c] != null)
                         row.CreateCell(c).SetCellValue(rows[r][c]);
             }
+            XSSFFormulaEvaluator.EvaluateAllFormulaCells(workbook);
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
             using (FileStream file = File.Create(path))
                 workbook.Write(file);
