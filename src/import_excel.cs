@@ -232,8 +232,8 @@ namespace Execl
             catch (Exception)
             {
                 // On failure the batch is split in half and each half retried recursively, so good
-                // rows still load and a failing single row is the base case.
-                if (dt.Rows.Count == 1) return false;
+                // rows still load and a failing single row, or an empty table, is the base case.
+                if (dt.Rows.Count <= 1) return false;
                 int newcount = dt.Rows.Count / 2;
                 DataTable newdt = dt.Clone();
                 for (int i = 0; i < newcount; ++i)

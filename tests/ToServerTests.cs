@@ -52,6 +52,16 @@ namespace Execl.Tests
         }
 
         [Fact]
+        public void ToServer_NoServerAndNoRows_LogsFailure()
+        {
+            using (Form_ai_contrast form = new Form_ai_contrast())
+            {
+                form.ToServer("ai_contrast", "Data Source=localhost,1;Connect Timeout=1;User ID=execl;Password=execl;Encrypt=false");
+                Assert.Equal("入库到ai_contrast失败，有行未入库", Find<ListBox>(form, "lbx_info").Items.Cast<string>().Last());
+            }
+        }
+
+        [Fact]
         public void ToServer_TooLongValue_SplitsAndLoadsEveryGoodRow()
         {
             DataTable table = new DataTable();
