@@ -12,8 +12,8 @@ namespace Execl
 {
     /// <summary>
     /// Stateless helper whose lookups scan a DataGridView column row by row and return the value
-    /// from the first row that matches; a row whose searched cell is null raises
-    /// NullReferenceException.
+    /// from the first row that matches; a searched cell that is null, such as the new-row
+    /// placeholder's, reads as empty.
     /// </summary>
     class Intelligent
     {
@@ -97,8 +97,8 @@ namespace Execl
                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                 {
                     // Rows.Count includes the new-row placeholder when AllowUserToAddRows is on;
-                    // its cell Value is null and ToString throws.
-                    string li_value = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                    // its null cell Value reads as empty and matches nothing.
+                    string li_value = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                     if (li_value == str_get_value)
                     {
                         // Returns the searched column's own value, so a hit always equals the
@@ -126,7 +126,7 @@ namespace Execl
             {
                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                 {
-                    string li_value = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                    string li_value = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                     if (li_value == str_get_value)
                     {
                         str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -152,7 +152,7 @@ namespace Execl
                 //避免混搭归纳数据库繁重
                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                 {
-                    string li_value = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                    string li_value = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                     // Ordinal-free StartsWith uses the current culture; the first row in grid
                     // order wins even when several rows share the prefix.
                     if (li_value.ToString().StartsWith(str_get_value))
@@ -179,7 +179,7 @@ namespace Execl
             {
                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                 {
-                    string li_value = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                    string li_value = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                     if (li_value.ToString().EndsWith(str_get_value))
                     {
                         str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -205,7 +205,7 @@ namespace Execl
             {
                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                 {
-                    string li_value = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                    string li_value = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                     // Substring match; with many rows containing the input, only the topmost is
                     // returned.
                     if (li_value.IndexOf(str_get_value) >= 0)
@@ -245,8 +245,8 @@ namespace Execl
                     lialign = str_get_value.Trim().Substring(0, ii);
                     for (int i = 0; i < dgv_one.Rows.Count; i++)
                     {
-                        templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
-                        if (templi_align.IndexOf(lialign) >= 0) //很显然搞个空指向异常 或者对象未引用实例错误
+                        templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                        if (templi_align.IndexOf(lialign) >= 0)
                         {
                             counter++;
                         }
@@ -258,8 +258,8 @@ namespace Execl
                         // Second scan re-finds that single row to read the target column.
                         for (int i = 0; i < dgv_one.Rows.Count; i++)
                         {
-                            templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
-                            if (templi_align.IndexOf(lialign) >= 0) //很显然搞个空指向异常 或者对象未引用实例错误
+                            templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                            if (templi_align.IndexOf(lialign) >= 0)
                             {
                                 Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                 break;
@@ -326,7 +326,7 @@ namespace Execl
                             ls_firststring = null;
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 if (templi_align.IndexOf(ls_Meff) >= 0)
                                 {
                                     Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -352,8 +352,8 @@ namespace Execl
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
-                                if (templi_align.IndexOf(lialign) >= 0) //很显然搞个空指向异常 或者对象未引用实例错误
+                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (templi_align.IndexOf(lialign) >= 0)
                                 {
                                     ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
 
@@ -369,7 +369,7 @@ namespace Execl
                                 ls_firststring = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                     if (templi_align.IndexOf(ls_Meff) >= 0)
                                     {
                                         Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -431,7 +431,7 @@ namespace Execl
                             ls_firststring = null;
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 if (templi_align.IndexOf(ls_Meff) >= 0)
                                 {
                                     Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -452,7 +452,7 @@ namespace Execl
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 // Only the seeding pass is anchored left; later characters may
                                 // appear anywhere inside the candidate.
                                 if (templi_align.ToString().StartsWith(lialign))  //包含左近似判定
@@ -469,7 +469,7 @@ namespace Execl
                                 ls_firststring = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                     if (templi_align.IndexOf(ls_Meff) >= 0)
                                     {
                                         Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -533,7 +533,7 @@ namespace Execl
                             ls_firststring = null;
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 if (templi_align.IndexOf(ls_Meff) >= 0)
                                 {
                                     Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -554,7 +554,7 @@ namespace Execl
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 if (templi_align.ToString().StartsWith(lialign))  //包含左近似判定
                                 {
                                     ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
@@ -569,7 +569,7 @@ namespace Execl
                                 ls_firststring = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                     if (templi_align.IndexOf(ls_Meff) >= 0)
                                     {
                                         Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -649,7 +649,7 @@ namespace Execl
                             ls_firststring = null;
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 if (templi_align.IndexOf(ls_Meff) >= 0)
                                 {
                                     Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -670,7 +670,7 @@ namespace Execl
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 if (templi_align.ToString().StartsWith(lialign))  //包含左近似判定
                                 {
                                     ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
@@ -685,7 +685,7 @@ namespace Execl
                                 ls_firststring = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                     if (templi_align.IndexOf(ls_Meff) >= 0)
                                     {
                                         Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -756,7 +756,7 @@ namespace Execl
                                 ls_firststring = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                     if (templi_align.IndexOf(ls_Meff) >= 0) //具有一定风险无法【或无必要，已为下成句近似词汇拟合，读取似下逻辑！人工兼任优先】
                                     //只能确保首词【？？似是而非其实已经准确，施工付予了可读性，递归弥补已经为上游规避完备】但不同唯独似后文无关字词
                                     //已经下游修正【将取语后句中词汇不作删减即可】
@@ -780,8 +780,8 @@ namespace Execl
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
-                                if (templi_align.IndexOf(lialign) >= 0) //很显然搞个空指向异常 或者对象未引用实例错误
+                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (templi_align.IndexOf(lialign) >= 0)
                                 {
                                     ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
 
@@ -795,7 +795,7 @@ namespace Execl
                                 ls_firststring = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                     if (templi_align.IndexOf(ls_Meff) >= 0)
                                     {
                                         Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -864,7 +864,7 @@ namespace Execl
                                 ls_firststring = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                     if (templi_align.IndexOf(ls_Meff) >= 0)
                                     {
                                         Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -886,8 +886,8 @@ namespace Execl
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
-                                if (templi_align.IndexOf(lialign) >= 0) //很显然搞个空指向异常 或者对象未引用实例错误
+                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (templi_align.IndexOf(lialign) >= 0)
                                 {
                                     ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
 
@@ -901,7 +901,7 @@ namespace Execl
                                 ls_firststring = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                     if (templi_align.IndexOf(ls_Meff) >= 0)
                                     {
                                         Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
@@ -932,7 +932,7 @@ namespace Execl
             {
                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                 {
-                    string li_value = dgv_one.Rows[i].Cells[ii_column].Value.ToString();
+                    string li_value = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                     // Same exact-match rule as Intelligent_two: first equal row wins, null when
                     // none.
                     if (li_value == str_get_value)

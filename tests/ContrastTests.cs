@@ -69,6 +69,8 @@ namespace Execl.Tests
                 ComboBox cbx_engine = Find<ComboBox>(form, "cbx_engine");
                 DataGridView dgv_two = Find<DataGridView>(form, "dgv_two");
                 ListBox lbx_info = Find<ListBox>(form, "lbx_info");
+                // 对照库显示新行占位时，其空单元格不算匹配
+                Find<DataGridView>(form, "dgv_one").AllowUserToAddRows = true;
                 Assert.Equal(13, cbx_engine.Items.Count);
                 for (int engine = 0; engine < cbx_engine.Items.Count; engine++)
                 {
