@@ -1132,9 +1132,9 @@ namespace Execl
             DriveInfo[] allDrives = DriveInfo.GetDrives();
             foreach (DriveInfo d in allDrives)
             {
-                // Contains, not StartsWith, so "C:\" anywhere in the path counts; drive names end
-                // with a backslash, so a bare "C:" never matches.
-                if (drive_name.Contains(d.Name))
+                // Found anywhere in the path, not only at its start, and in either case, so "C:\"
+                // or "c:\" counts; drive names end with a backslash, so a bare "C:" never matches.
+                if (drive_name.IndexOf(d.Name, StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     status = "yes";
                     status_false = true;
