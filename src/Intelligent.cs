@@ -40,15 +40,15 @@ namespace Execl
         /// <summary>
         /// 验证某form是否打开
         /// </summary>
-        /// <param name="asFormNmae">窗体名称</param>
+        /// <param name="asFormName">窗体名称</param>
         /// <returns></returns>
-        public bool CheckFormisOpen(string asFormNmae)
+        public bool CheckFormisOpen(string asFormName)
         {
             // Matches on Form.Name, not the caption, so forms must set Name for this to find them.
             bool lbo_open = false;
             foreach (Form lf in Application.OpenForms)
             {
-                if (lf.Name == asFormNmae)
+                if (lf.Name == asFormName)
                 {
                     lbo_open = true;
                     break;
@@ -229,9 +229,9 @@ namespace Execl
         public string Intelligent_nerve(DataGridView dgv_one, string str_get_value, int ii_column, int ii_get_column)
         {
             int counter = 0;
-            string Ira_Meff = null;
-            string lialign = null;
-            string templi_align = null;;
+            string str_out_data = null;
+            string ls_key = null;
+            string ls_text = null;;
             // Length is taken after Trim, and the prefixes below are cut from the trimmed text, so
             // leading spaces do not count.
             int lg_length = string.IsNullOrEmpty(str_get_value) ? 0 : str_get_value.Trim().Length;
@@ -242,11 +242,11 @@ namespace Execl
                 for (int ii = 1; ii <= lg_length; ii++)
                 {
                     counter = 0;
-                    lialign = str_get_value.Trim().Substring(0, ii);
+                    ls_key = str_get_value.Trim().Substring(0, ii);
                     for (int i = 0; i < dgv_one.Rows.Count; i++)
                     {
-                        templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                        if (templi_align.IndexOf(lialign) >= 0)
+                        ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                        if (ls_text.IndexOf(ls_key) >= 0)
                         {
                             counter++;
                         }
@@ -258,10 +258,10 @@ namespace Execl
                         // Second scan re-finds that single row to read the target column.
                         for (int i = 0; i < dgv_one.Rows.Count; i++)
                         {
-                            templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                            if (templi_align.IndexOf(lialign) >= 0)
+                            ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                            if (ls_text.IndexOf(ls_key) >= 0)
                             {
-                                Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                 break;
                             }
                         }
@@ -269,7 +269,7 @@ namespace Execl
                     }
                 }
             }
-            return Ira_Meff;
+            return str_out_data;
         }
 
         /// <summary>
@@ -283,37 +283,37 @@ namespace Execl
         public string Intelligent_cycle_nerve(DataGridView dgv_one, string str_get_value, int ii_column, int ii_get_column)
         {
             int counter = 0;
-            string Ira_Meff = null;
-            string lialign = null;
-            string templi_align = null;;
-            string tempstring = null;
-            string ls_firststring = null;
-            string ls_Meff = null;
+            string str_out_data = null;
+            string ls_key = null;
+            string ls_text = null;;
+            string ls_narrowed_list = null;
+            string ls_list = null;
+            string ls_match = null;
             if (!string.IsNullOrEmpty(str_get_value))
             {
                 // Each character narrows the candidate list in turn; the first character seeds the
                 // list from the grid.
                 foreach (char c in str_get_value)
                 {
-                    lialign = c.ToString();
-                    if (ls_firststring != null)
+                    ls_key = c.ToString();
+                    if (ls_list != null)
                     {
                         counter = 0;
                         // The list is built as ",a,b", so Substring(1) drops the leading comma
                         // before splitting; a cell value that itself contains a comma is split
                         // into pieces.
-                        ls_Meff = ls_firststring.Substring(1, ls_firststring.Length - 1);
+                        ls_match = ls_list.Substring(1, ls_list.Length - 1);
 
-                        tempstring = null;
-                        string[] rlstring = ls_Meff.Split(',');
-                        foreach (string rlstringalign in rlstring)
+                        ls_narrowed_list = null;
+                        string[] ls_list_items = ls_match.Split(',');
+                        foreach (string ls_item in ls_list_items)
                         {
-                            templi_align = rlstringalign.ToString();
-                            if (templi_align.IndexOf(lialign) >= 0) //搜索判定时按照固定搜索是可以的，而且判断充分
+                            ls_text = ls_item.ToString();
+                            if (ls_text.IndexOf(ls_key) >= 0) //搜索判定时按照固定搜索是可以的，而且判断充分
                             {
-                                ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                tempstring = tempstring + "," + ls_Meff.ToString();
+                                ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
 
                                 counter++;
                             }
@@ -323,13 +323,13 @@ namespace Execl
                         // merely contains that text.
                         if (counter < 2 && counter != 0)
                         {
-                            ls_firststring = null;
+                            ls_list = null;
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                if (templi_align.IndexOf(ls_Meff) >= 0)
+                                ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (ls_text.IndexOf(ls_match) >= 0)
                                 {
-                                    Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                    str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                     break;
                                 }
                             }
@@ -337,27 +337,27 @@ namespace Execl
                         }
                         else
                         {
-                            // When no candidate holds the character, tempstring is null and the
+                            // When no candidate holds the character, ls_narrowed_list is null and the
                             // previous list is kept, so that character is skipped rather than
                             // emptying the search.
-                            if (tempstring != null)
-                                ls_firststring = tempstring.ToString();
+                            if (ls_narrowed_list != null)
+                                ls_list = ls_narrowed_list.ToString();
                         }
                     }
                     else
                     {
                         // c.ToString() is never empty, so this branch always runs on the first
                         // character.
-                        if (lialign != "")
+                        if (ls_key != "")
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                if (templi_align.IndexOf(lialign) >= 0)
+                                ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (ls_text.IndexOf(ls_key) >= 0)
                                 {
-                                    ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                    ls_firststring = ls_firststring + "," + ls_Meff.ToString();
+                                    ls_list = ls_list + "," + ls_match.ToString();
 
                                     counter++;
                                 }
@@ -366,13 +366,13 @@ namespace Execl
                             // once; otherwise later characters filter the list.
                             if (counter < 2 && counter != 0)
                             {
-                                ls_firststring = null;
+                                ls_list = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                    if (templi_align.IndexOf(ls_Meff) >= 0)
+                                    ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                    if (ls_text.IndexOf(ls_match) >= 0)
                                     {
-                                        Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                        str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                         break;
                                     }
                                 }
@@ -382,7 +382,7 @@ namespace Execl
                     }
                 }
             }
-            return Ira_Meff;
+            return str_out_data;
         }
 
         /// <summary>
@@ -396,45 +396,45 @@ namespace Execl
         public string Intelligent_left_cycle_nerve(DataGridView dgv_one, string str_get_value, int ii_column, int ii_get_column)
         {
             int counter = 0;
-            string Ira_Meff = null;
-            string lialign = null;
-            string templi_align = null;;
-            string tempstring = null;
-            string ls_firststring = null;
-            string ls_Meff = null;
+            string str_out_data = null;
+            string ls_key = null;
+            string ls_text = null;;
+            string ls_narrowed_list = null;
+            string ls_list = null;
+            string ls_match = null;
             if (!string.IsNullOrEmpty(str_get_value))
             {
                 foreach (char c in str_get_value)
                 {
-                    lialign = c.ToString();
-                    if (ls_firststring != null)
+                    ls_key = c.ToString();
+                    if (ls_list != null)
                     {
                         counter = 0;
-                        ls_Meff = ls_firststring.Substring(1, ls_firststring.Length - 1);
+                        ls_match = ls_list.Substring(1, ls_list.Length - 1);
 
-                        tempstring = null;
-                        string[] rlstring = ls_Meff.Split(',');
-                        foreach (string rlstringalign in rlstring)
+                        ls_narrowed_list = null;
+                        string[] ls_list_items = ls_match.Split(',');
+                        foreach (string ls_item in ls_list_items)
                         {
-                            templi_align = rlstringalign.ToString();
-                            if (templi_align.IndexOf(lialign) >= 0) //搜索判定时按照固定搜索是可以的，而且判断充分
+                            ls_text = ls_item.ToString();
+                            if (ls_text.IndexOf(ls_key) >= 0) //搜索判定时按照固定搜索是可以的，而且判断充分
                             {
-                                ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                tempstring = tempstring + "," + ls_Meff.ToString();
+                                ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
 
                                 counter++;
                             }
                         }
                         if (counter < 2 && counter != 0)
                         {
-                            ls_firststring = null;
+                            ls_list = null;
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                if (templi_align.IndexOf(ls_Meff) >= 0)
+                                ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (ls_text.IndexOf(ls_match) >= 0)
                                 {
-                                    Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                    str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                     break;
                                 }
                             }
@@ -442,37 +442,37 @@ namespace Execl
                         }
                         else
                         {
-                            if (tempstring != null)
-                                ls_firststring = tempstring.ToString();
+                            if (ls_narrowed_list != null)
+                                ls_list = ls_narrowed_list.ToString();
                         }
                     }
                     else
                     {
-                        if (lialign != "")
+                        if (ls_key != "")
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 // Only the seeding pass is anchored left; later characters may
                                 // appear anywhere inside the candidate.
-                                if (templi_align.ToString().StartsWith(lialign))  //包含左近似判定
+                                if (ls_text.ToString().StartsWith(ls_key))  //包含左近似判定
                                 {
-                                    ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                    ls_firststring = ls_firststring + "," + ls_Meff.ToString();
+                                    ls_list = ls_list + "," + ls_match.ToString();
 
                                     counter++;
                                 }
                             }
                             if (counter < 2 && counter != 0)
                             {
-                                ls_firststring = null;
+                                ls_list = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                    if (templi_align.IndexOf(ls_Meff) >= 0)
+                                    ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                    if (ls_text.IndexOf(ls_match) >= 0)
                                     {
-                                        Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                        str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                         break;
                                     }
                                 }
@@ -482,7 +482,7 @@ namespace Execl
                     }
                 }
             }
-            return Ira_Meff;
+            return str_out_data;
         }
 
         /// <summary>
@@ -496,47 +496,47 @@ namespace Execl
         public string Intelligent_left_cycle_amount(DataGridView dgv_one, string str_get_value, int ii_column, int ii_get_column)
         {
             int counter = 0;
-            string Ira_Meff = null;
-            string lialign = null;
-            string templi_align = null;;
-            string tempstring = null;
-            string ls_firststring = null;
-            string ls_Meff = null;
+            string str_out_data = null;
+            string ls_key = null;
+            string ls_text = null;;
+            string ls_narrowed_list = null;
+            string ls_list = null;
+            string ls_match = null;
             if (!string.IsNullOrEmpty(str_get_value))
             {
                 foreach (char c in str_get_value)
                 {
-                    lialign = c.ToString();
-                    if (ls_firststring != null)
+                    ls_key = c.ToString();
+                    if (ls_list != null)
                     {
                         counter = 0;
-                        ls_Meff = ls_firststring.Substring(1, ls_firststring.Length - 1);
+                        ls_match = ls_list.Substring(1, ls_list.Length - 1);
 
-                        tempstring = null;
-                        string[] rlstring = ls_Meff.Split(',');
-                        foreach (string rlstringalign in rlstring)
+                        ls_narrowed_list = null;
+                        string[] ls_list_items = ls_match.Split(',');
+                        foreach (string ls_item in ls_list_items)
                         {
-                            templi_align = rlstringalign.ToString();
+                            ls_text = ls_item.ToString();
                             // Candidates as long as or longer than the input are dropped, so only
                             // shorter cell values can survive narrowing.
-                            if (templi_align.IndexOf(lialign) >= 0 && templi_align.Length < str_get_value.Length) //搜索判定时按照固定搜索是可以的，而且判断充分
+                            if (ls_text.IndexOf(ls_key) >= 0 && ls_text.Length < str_get_value.Length) //搜索判定时按照固定搜索是可以的，而且判断充分
                             {
-                                ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                tempstring = tempstring + "," + ls_Meff.ToString();
+                                ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
 
                                 counter++;
                             }
                         }
                         if (counter < 2 && counter != 0)
                         {
-                            ls_firststring = null;
+                            ls_list = null;
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                if (templi_align.IndexOf(ls_Meff) >= 0)
+                                ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (ls_text.IndexOf(ls_match) >= 0)
                                 {
-                                    Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                    str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                     break;
                                 }
                             }
@@ -544,35 +544,35 @@ namespace Execl
                         }
                         else
                         {
-                            if (tempstring != null)
-                                ls_firststring = tempstring.ToString();
+                            if (ls_narrowed_list != null)
+                                ls_list = ls_narrowed_list.ToString();
                         }
                     }
                     else
                     {
-                        if (lialign != "")
+                        if (ls_key != "")
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                if (templi_align.ToString().StartsWith(lialign))  //包含左近似判定
+                                ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (ls_text.ToString().StartsWith(ls_key))  //包含左近似判定
                                 {
-                                    ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                    ls_firststring = ls_firststring + "," + ls_Meff.ToString();
+                                    ls_list = ls_list + "," + ls_match.ToString();
 
                                     counter++;
                                 }
                             }
                             if (counter < 2 && counter != 0)
                             {
-                                ls_firststring = null;
+                                ls_list = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                    if (templi_align.IndexOf(ls_Meff) >= 0)
+                                    ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                    if (ls_text.IndexOf(ls_match) >= 0)
                                     {
-                                        Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                        str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                         break;
                                     }
                                 }
@@ -582,7 +582,7 @@ namespace Execl
                     }
                 }
             }
-            return Ira_Meff;
+            return str_out_data;
         }
 
         /// <summary>
@@ -596,32 +596,32 @@ namespace Execl
         public string Intelligent_left_cycle_random(DataGridView dgv_one, string str_get_value, int ii_column, int ii_get_column)
         {
             int counter = 0;
-            string Ira_Meff = null;
-            string lialign = null;
-            string templi_align = null;;
-            string tempstring = null;
-            string ls_firststring = null;
-            string ls_Meff = null;
+            string str_out_data = null;
+            string ls_key = null;
+            string ls_text = null;;
+            string ls_narrowed_list = null;
+            string ls_list = null;
+            string ls_match = null;
             if (!string.IsNullOrEmpty(str_get_value))
             {
                 foreach (char c in str_get_value)
                 {
-                    lialign = c.ToString();
-                    if (ls_firststring != null)
+                    ls_key = c.ToString();
+                    if (ls_list != null)
                     {
                         counter = 0;
-                        ls_Meff = ls_firststring.Substring(1, ls_firststring.Length - 1);
+                        ls_match = ls_list.Substring(1, ls_list.Length - 1);
 
-                        tempstring = null;
-                        string[] rlstring = ls_Meff.Split(',');
-                        foreach (string rlstringalign in rlstring)
+                        ls_narrowed_list = null;
+                        string[] ls_list_items = ls_match.Split(',');
+                        foreach (string ls_item in ls_list_items)
                         {
-                            templi_align = rlstringalign.ToString();
-                            if (templi_align.IndexOf(lialign) >= 0 && templi_align.Length < str_get_value.Length) //搜索判定时按照固定搜索是可以的，而且判断充分
+                            ls_text = ls_item.ToString();
+                            if (ls_text.IndexOf(ls_key) >= 0 && ls_text.Length < str_get_value.Length) //搜索判定时按照固定搜索是可以的，而且判断充分
                             {
-                                ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                tempstring = tempstring + "," + ls_Meff.ToString();
+                                ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
 
                                 counter++;
                                 // On the second hit of a pass, counter is forced back to 1 and one
@@ -635,24 +635,24 @@ namespace Execl
                                     Random currentrandom = new Random();
                                     // Next(1, 10) yields 1 to 9; even picks index 1, odd picks
                                     // index 2 of ",x,y" split, the first and second candidates.
-                                    int ci_tempi_current = currentrandom.Next(1, 10);  //生成1到9的随机数 偶数和奇数择其一进化处理
-                                    string[] tempstringcurrnet = tempstring.Split(',');
-                                    if (ci_tempi_current % 2 == 0)
-                                        ls_Meff = tempstringcurrnet[1].ToString();
+                                    int li_pick = currentrandom.Next(1, 10);  //生成1到9的随机数 偶数和奇数择其一进化处理
+                                    string[] ls_narrowed_items = ls_narrowed_list.Split(',');
+                                    if (li_pick % 2 == 0)
+                                        ls_match = ls_narrowed_items[1].ToString();
                                     else
-                                        ls_Meff = tempstringcurrnet[2].ToString();
+                                        ls_match = ls_narrowed_items[2].ToString();
                                 }
                             }
                         }
                         if (counter < 2 && counter != 0)
                         {
-                            ls_firststring = null;
+                            ls_list = null;
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                if (templi_align.IndexOf(ls_Meff) >= 0)
+                                ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (ls_text.IndexOf(ls_match) >= 0)
                                 {
-                                    Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                    str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                     break;
                                 }
                             }
@@ -660,35 +660,35 @@ namespace Execl
                         }
                         else
                         {
-                            if (tempstring != null)
-                                ls_firststring = tempstring.ToString();
+                            if (ls_narrowed_list != null)
+                                ls_list = ls_narrowed_list.ToString();
                         }
                     }
                     else
                     {
-                        if (lialign != "")
+                        if (ls_key != "")
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                if (templi_align.ToString().StartsWith(lialign))  //包含左近似判定
+                                ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (ls_text.ToString().StartsWith(ls_key))  //包含左近似判定
                                 {
-                                    ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                    ls_firststring = ls_firststring + "," + ls_Meff.ToString();
+                                    ls_list = ls_list + "," + ls_match.ToString();
 
                                     counter++;
                                 }
                             }
                             if (counter < 2 && counter != 0)
                             {
-                                ls_firststring = null;
+                                ls_list = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                    if (templi_align.IndexOf(ls_Meff) >= 0)
+                                    ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                    if (ls_text.IndexOf(ls_match) >= 0)
                                     {
-                                        Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                        str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                         break;
                                     }
                                 }
@@ -698,7 +698,7 @@ namespace Execl
                     }
                 }
             }
-            return Ira_Meff;
+            return str_out_data;
         }
 
         /// <summary>
@@ -712,56 +712,56 @@ namespace Execl
         public string Intelligent_ai(DataGridView dgv_one, string str_get_value, int ii_column, int ii_get_column)
         {
             int counter = 0;
-            string Ira_Meff = null;
-            string lialign = null;
-            string templi_align = null;
-            string tempstring = null;
-            string ls_firststring = null;
-            string ls_Meff = null;
+            string str_out_data = null;
+            string ls_key = null;
+            string ls_text = null;
+            string ls_narrowed_list = null;
+            string ls_list = null;
+            string ls_match = null;
             string ls_meta2_aimata = str_get_value;
             // Input is split on commas into words, so each word, not each character, narrows the
             // candidates; Split runs before the null check, so a null input throws here.
-            string[] ls_meta2_aimataquest = ls_meta2_aimata.Split(new char[] { ',' });
+            string[] ls_words = ls_meta2_aimata.Split(new char[] { ',' });
             if (!string.IsNullOrEmpty(str_get_value))
             {
-                foreach (string lsAiOne in ls_meta2_aimataquest) //不需要c了，直接用这个复写所有c
+                foreach (string ls_word in ls_words) //不需要c了，直接用这个复写所有c
                 {
-                    lialign = lsAiOne.Trim().ToString();
-                    if (ls_firststring != null)
+                    ls_key = ls_word.Trim().ToString();
+                    if (ls_list != null)
                     {
                         // Empty words, from ",," or trailing commas, are skipped without resetting
                         // the list.
-                        if (lialign != "")
+                        if (ls_key != "")
                         {
                             counter = 0;
-                            ls_Meff = ls_firststring.Substring(1, ls_firststring.Length - 1);
+                            ls_match = ls_list.Substring(1, ls_list.Length - 1);
 
-                            tempstring = null;
+                            ls_narrowed_list = null;
 
-                            string[] rlstring = ls_Meff.Split(new char[] { ',' });
-                            foreach (string rlstringalign in rlstring)
+                            string[] ls_list_items = ls_match.Split(new char[] { ',' });
+                            foreach (string ls_item in ls_list_items)
                             {
-                                templi_align = rlstringalign.ToString();
-                                if (templi_align.IndexOf(lialign) >= 0) //搜索判定时按照固定搜索是可以的，而且判断充分
+                                ls_text = ls_item.ToString();
+                                if (ls_text.IndexOf(ls_key) >= 0) //搜索判定时按照固定搜索是可以的，而且判断充分
                                 {
-                                    ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                    tempstring = tempstring + "," + ls_Meff.ToString();
+                                    ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
 
                                     counter++;
                                 }
                             }
                             if (counter < 2 && counter != 0)
                             {
-                                ls_firststring = null;
+                                ls_list = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                    if (templi_align.IndexOf(ls_Meff) >= 0) //具有一定风险无法【或无必要，已为下成句近似词汇拟合，读取似下逻辑！人工兼任优先】
+                                    ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                    if (ls_text.IndexOf(ls_match) >= 0) //具有一定风险无法【或无必要，已为下成句近似词汇拟合，读取似下逻辑！人工兼任优先】
                                     //只能确保首词【？？似是而非其实已经准确，施工付予了可读性，递归弥补已经为上游规避完备】但不同唯独似后文无关字词
                                     //已经下游修正【将取语后句中词汇不作删减即可】
                                     {
-                                        Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                        str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                         break;
                                     }
                                 }
@@ -769,36 +769,36 @@ namespace Execl
                             }
                             else
                             {
-                                if (tempstring != null)
-                                    ls_firststring = tempstring.ToString();
+                                if (ls_narrowed_list != null)
+                                    ls_list = ls_narrowed_list.ToString();
                             }
                         }
                     }
                     else
                     {
-                        if (lialign != "")
+                        if (ls_key != "")
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                if (templi_align.IndexOf(lialign) >= 0)
+                                ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (ls_text.IndexOf(ls_key) >= 0)
                                 {
-                                    ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                    ls_firststring = ls_firststring + "," + ls_Meff.ToString();
+                                    ls_list = ls_list + "," + ls_match.ToString();
 
                                     counter++;
                                 }
                             }
                             if (counter < 2 && counter != 0)
                             {
-                                ls_firststring = null;
+                                ls_list = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                    if (templi_align.IndexOf(ls_Meff) >= 0)
+                                    ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                    if (ls_text.IndexOf(ls_match) >= 0)
                                     {
-                                        Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                        str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                         break;
                                     }
                                 }
@@ -808,7 +808,7 @@ namespace Execl
                     }
                 }
             }
-            return Ira_Meff;
+            return str_out_data;
         }
 
         /// <summary>
@@ -823,51 +823,51 @@ namespace Execl
         public string Intelligent_left_ai(DataGridView dgv_one, string str_get_value, int ii_column, int ii_get_column)
         {
             int counter = 0;
-            string Ira_Meff = null;
-            string lialign = null;
-            string templi_align = null;;
-            string tempstring = null;
-            string ls_firststring = null;
-            string ls_Meff = null;
+            string str_out_data = null;
+            string ls_key = null;
+            string ls_text = null;;
+            string ls_narrowed_list = null;
+            string ls_list = null;
+            string ls_match = null;
             string ls_meta2_aimata = str_get_value;
-            string[] ls_meta2_aimataquest = ls_meta2_aimata.Split(new char[] { ',' });
+            string[] ls_words = ls_meta2_aimata.Split(new char[] { ',' });
             if (!string.IsNullOrEmpty(str_get_value))
             {
-                foreach (string lsAiOne in ls_meta2_aimataquest) //不需要c了，直接用这个复写所有c
+                foreach (string ls_word in ls_words) //不需要c了，直接用这个复写所有c
                 {
-                    lialign = lsAiOne.Trim().ToString();
-                    if (ls_firststring != null)
+                    ls_key = ls_word.Trim().ToString();
+                    if (ls_list != null)
                     {
-                        if (lialign != "")
+                        if (ls_key != "")
                         {
                             counter = 0;
-                            ls_Meff = ls_firststring.Substring(1, ls_firststring.Length - 1);
+                            ls_match = ls_list.Substring(1, ls_list.Length - 1);
 
-                            tempstring = null;
+                            ls_narrowed_list = null;
 
-                            string[] rlstring = ls_Meff.Split(new char[] { ',' });
-                            foreach (string rlstringalign in rlstring)
+                            string[] ls_list_items = ls_match.Split(new char[] { ',' });
+                            foreach (string ls_item in ls_list_items)
                             {
-                                templi_align = rlstringalign.ToString();
+                                ls_text = ls_item.ToString();
                                 //被删除的部分要同左插入
-                                if (templi_align.StartsWith(lialign))
+                                if (ls_text.StartsWith(ls_key))
                                 {
-                                    ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                    tempstring = tempstring + "," + ls_Meff.ToString();
+                                    ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
 
                                     counter++;
                                 }
                             }
                             if (counter < 2 && counter != 0)
                             {
-                                ls_firststring = null;
+                                ls_list = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                    if (templi_align.IndexOf(ls_Meff) >= 0)
+                                    ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                    if (ls_text.IndexOf(ls_match) >= 0)
                                     {
-                                        Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                        str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                         break;
                                     }
                                 }
@@ -875,36 +875,36 @@ namespace Execl
                             }
                             else
                             {
-                                if (tempstring != null)
-                                    ls_firststring = tempstring.ToString();
+                                if (ls_narrowed_list != null)
+                                    ls_list = ls_narrowed_list.ToString();
                             }
                         }
                     }
                     else
                     {
-                        if (lialign != "")
+                        if (ls_key != "")
                         {
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
-                                templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                if (templi_align.IndexOf(lialign) >= 0)
+                                ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                if (ls_text.IndexOf(ls_key) >= 0)
                                 {
-                                    ls_Meff = templi_align.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
 
-                                    ls_firststring = ls_firststring + "," + ls_Meff.ToString();
+                                    ls_list = ls_list + "," + ls_match.ToString();
 
                                     counter++;
                                 }
                             }
                             if (counter < 2 && counter != 0)
                             {
-                                ls_firststring = null;
+                                ls_list = null;
                                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                                 {
-                                    templi_align = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                    if (templi_align.IndexOf(ls_Meff) >= 0)
+                                    ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
+                                    if (ls_text.IndexOf(ls_match) >= 0)
                                     {
-                                        Ira_Meff = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
+                                        str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                                         break;
                                     }
                                 }
@@ -914,7 +914,7 @@ namespace Execl
                     }
                 }
             }
-            return Ira_Meff;
+            return str_out_data;
         }
 
         /// <summary>
