@@ -67,15 +67,11 @@ namespace Execl
         /// <returns></returns>
         public string DateDiff(DateTime DateTime1, DateTime DateTime2)
         {
-            string dateDiff = null;
-            TimeSpan ts1 = new TimeSpan(DateTime1.Ticks);
-            TimeSpan ts2 = new TimeSpan(DateTime2.Ticks);
             // Duration makes the result order-free: swapping the two dates gives the same text.
-            TimeSpan ts = ts1.Subtract(ts2).Duration();
+            TimeSpan ts = DateTime1.Subtract(DateTime2).Duration();
             // Days carries whole days, so 1 day 2 h 3 min 4 s gives "1天2小时3分钟4秒"; milliseconds are
             // dropped.
-            dateDiff = ts.Days.ToString() + "天" + ts.Hours.ToString() + "小时" + ts.Minutes.ToString() + "分钟" + ts.Seconds.ToString() + "秒";
-            return dateDiff;
+            return ts.Days.ToString() + "天" + ts.Hours.ToString() + "小时" + ts.Minutes.ToString() + "分钟" + ts.Seconds.ToString() + "秒";
         }
 
         #endregion
@@ -103,7 +99,7 @@ namespace Execl
                     {
                         // Returns the searched column's own value, so a hit always equals the
                         // input; null means no row matched.
-                        str_out_data = li_value.ToString();
+                        str_out_data = li_value;
                         break;
                     }
                 }
@@ -155,7 +151,7 @@ namespace Execl
                     string li_value = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                     // Ordinal-free StartsWith uses the current culture; the first row in grid
                     // order wins even when several rows share the prefix.
-                    if (li_value.ToString().StartsWith(str_get_value))
+                    if (li_value.StartsWith(str_get_value))
                     {
                         str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                         break;
@@ -180,7 +176,7 @@ namespace Execl
                 for (int i = 0; i < dgv_one.Rows.Count; i++)
                 {
                     string li_value = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                    if (li_value.ToString().EndsWith(str_get_value))
+                    if (li_value.EndsWith(str_get_value))
                     {
                         str_out_data = dgv_one.Rows[i].Cells[ii_get_column].Value.ToString();
                         break;
@@ -231,7 +227,7 @@ namespace Execl
             int counter = 0;
             string str_out_data = null;
             string ls_key = null;
-            string ls_text = null;;
+            string ls_text = null;
             // Length is taken after Trim, and the prefixes below are cut from the trimmed text, so
             // leading spaces do not count.
             int lg_length = string.IsNullOrEmpty(str_get_value) ? 0 : str_get_value.Trim().Length;
@@ -285,7 +281,7 @@ namespace Execl
             int counter = 0;
             string str_out_data = null;
             string ls_key = null;
-            string ls_text = null;;
+            string ls_text = null;
             string ls_narrowed_list = null;
             string ls_list = null;
             string ls_match = null;
@@ -308,12 +304,12 @@ namespace Execl
                         string[] ls_list_items = ls_match.Split(',');
                         foreach (string ls_item in ls_list_items)
                         {
-                            ls_text = ls_item.ToString();
+                            ls_text = ls_item;
                             if (ls_text.IndexOf(ls_key) >= 0) //搜索判定时按照固定搜索是可以的，而且判断充分
                             {
-                                ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
+                                ls_narrowed_list = ls_narrowed_list + "," + ls_match;
 
                                 counter++;
                             }
@@ -341,7 +337,7 @@ namespace Execl
                             // previous list is kept, so that character is skipped rather than
                             // emptying the search.
                             if (ls_narrowed_list != null)
-                                ls_list = ls_narrowed_list.ToString();
+                                ls_list = ls_narrowed_list;
                         }
                     }
                     else
@@ -355,9 +351,9 @@ namespace Execl
                                 ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 if (ls_text.IndexOf(ls_key) >= 0)
                                 {
-                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                    ls_list = ls_list + "," + ls_match.ToString();
+                                    ls_list = ls_list + "," + ls_match;
 
                                     counter++;
                                 }
@@ -398,7 +394,7 @@ namespace Execl
             int counter = 0;
             string str_out_data = null;
             string ls_key = null;
-            string ls_text = null;;
+            string ls_text = null;
             string ls_narrowed_list = null;
             string ls_list = null;
             string ls_match = null;
@@ -416,12 +412,12 @@ namespace Execl
                         string[] ls_list_items = ls_match.Split(',');
                         foreach (string ls_item in ls_list_items)
                         {
-                            ls_text = ls_item.ToString();
+                            ls_text = ls_item;
                             if (ls_text.IndexOf(ls_key) >= 0) //搜索判定时按照固定搜索是可以的，而且判断充分
                             {
-                                ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
+                                ls_narrowed_list = ls_narrowed_list + "," + ls_match;
 
                                 counter++;
                             }
@@ -443,7 +439,7 @@ namespace Execl
                         else
                         {
                             if (ls_narrowed_list != null)
-                                ls_list = ls_narrowed_list.ToString();
+                                ls_list = ls_narrowed_list;
                         }
                     }
                     else
@@ -455,11 +451,11 @@ namespace Execl
                                 ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 // Only the seeding pass is anchored left; later characters may
                                 // appear anywhere inside the candidate.
-                                if (ls_text.ToString().StartsWith(ls_key))  //包含左近似判定
+                                if (ls_text.StartsWith(ls_key))  //包含左近似判定
                                 {
-                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                    ls_list = ls_list + "," + ls_match.ToString();
+                                    ls_list = ls_list + "," + ls_match;
 
                                     counter++;
                                 }
@@ -498,7 +494,7 @@ namespace Execl
             int counter = 0;
             string str_out_data = null;
             string ls_key = null;
-            string ls_text = null;;
+            string ls_text = null;
             string ls_narrowed_list = null;
             string ls_list = null;
             string ls_match = null;
@@ -516,14 +512,14 @@ namespace Execl
                         string[] ls_list_items = ls_match.Split(',');
                         foreach (string ls_item in ls_list_items)
                         {
-                            ls_text = ls_item.ToString();
+                            ls_text = ls_item;
                             // Candidates as long as or longer than the input are dropped, so only
                             // shorter cell values can survive narrowing.
                             if (ls_text.IndexOf(ls_key) >= 0 && ls_text.Length < str_get_value.Length) //搜索判定时按照固定搜索是可以的，而且判断充分
                             {
-                                ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
+                                ls_narrowed_list = ls_narrowed_list + "," + ls_match;
 
                                 counter++;
                             }
@@ -545,7 +541,7 @@ namespace Execl
                         else
                         {
                             if (ls_narrowed_list != null)
-                                ls_list = ls_narrowed_list.ToString();
+                                ls_list = ls_narrowed_list;
                         }
                     }
                     else
@@ -555,11 +551,11 @@ namespace Execl
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
                                 ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                if (ls_text.ToString().StartsWith(ls_key))  //包含左近似判定
+                                if (ls_text.StartsWith(ls_key))  //包含左近似判定
                                 {
-                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                    ls_list = ls_list + "," + ls_match.ToString();
+                                    ls_list = ls_list + "," + ls_match;
 
                                     counter++;
                                 }
@@ -598,7 +594,7 @@ namespace Execl
             int counter = 0;
             string str_out_data = null;
             string ls_key = null;
-            string ls_text = null;;
+            string ls_text = null;
             string ls_narrowed_list = null;
             string ls_list = null;
             string ls_match = null;
@@ -616,12 +612,12 @@ namespace Execl
                         string[] ls_list_items = ls_match.Split(',');
                         foreach (string ls_item in ls_list_items)
                         {
-                            ls_text = ls_item.ToString();
+                            ls_text = ls_item;
                             if (ls_text.IndexOf(ls_key) >= 0 && ls_text.Length < str_get_value.Length) //搜索判定时按照固定搜索是可以的，而且判断充分
                             {
-                                ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
+                                ls_narrowed_list = ls_narrowed_list + "," + ls_match;
 
                                 counter++;
                                 // On the second hit of a pass, counter is forced back to 1 and one
@@ -638,9 +634,9 @@ namespace Execl
                                     int li_pick = currentrandom.Next(1, 10);  //生成1到9的随机数 偶数和奇数择其一进化处理
                                     string[] ls_narrowed_items = ls_narrowed_list.Split(',');
                                     if (li_pick % 2 == 0)
-                                        ls_match = ls_narrowed_items[1].ToString();
+                                        ls_match = ls_narrowed_items[1];
                                     else
-                                        ls_match = ls_narrowed_items[2].ToString();
+                                        ls_match = ls_narrowed_items[2];
                                 }
                             }
                         }
@@ -661,7 +657,7 @@ namespace Execl
                         else
                         {
                             if (ls_narrowed_list != null)
-                                ls_list = ls_narrowed_list.ToString();
+                                ls_list = ls_narrowed_list;
                         }
                     }
                     else
@@ -671,11 +667,11 @@ namespace Execl
                             for (int i = 0; i < dgv_one.Rows.Count; i++)
                             {
                                 ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
-                                if (ls_text.ToString().StartsWith(ls_key))  //包含左近似判定
+                                if (ls_text.StartsWith(ls_key))  //包含左近似判定
                                 {
-                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                    ls_list = ls_list + "," + ls_match.ToString();
+                                    ls_list = ls_list + "," + ls_match;
 
                                     counter++;
                                 }
@@ -718,15 +714,14 @@ namespace Execl
             string ls_narrowed_list = null;
             string ls_list = null;
             string ls_match = null;
-            string ls_meta2_aimata = str_get_value;
             // Input is split on commas into words, so each word, not each character, narrows the
             // candidates; Split runs before the null check, so a null input throws here.
-            string[] ls_words = ls_meta2_aimata.Split(new char[] { ',' });
+            string[] ls_words = str_get_value.Split(new char[] { ',' });
             if (!string.IsNullOrEmpty(str_get_value))
             {
                 foreach (string ls_word in ls_words) //不需要c了，直接用这个复写所有c
                 {
-                    ls_key = ls_word.Trim().ToString();
+                    ls_key = ls_word.Trim();
                     if (ls_list != null)
                     {
                         // Empty words, from ",," or trailing commas, are skipped without resetting
@@ -741,12 +736,12 @@ namespace Execl
                             string[] ls_list_items = ls_match.Split(new char[] { ',' });
                             foreach (string ls_item in ls_list_items)
                             {
-                                ls_text = ls_item.ToString();
+                                ls_text = ls_item;
                                 if (ls_text.IndexOf(ls_key) >= 0) //搜索判定时按照固定搜索是可以的，而且判断充分
                                 {
-                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                    ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
+                                    ls_narrowed_list = ls_narrowed_list + "," + ls_match;
 
                                     counter++;
                                 }
@@ -770,7 +765,7 @@ namespace Execl
                             else
                             {
                                 if (ls_narrowed_list != null)
-                                    ls_list = ls_narrowed_list.ToString();
+                                    ls_list = ls_narrowed_list;
                             }
                         }
                     }
@@ -783,9 +778,9 @@ namespace Execl
                                 ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 if (ls_text.IndexOf(ls_key) >= 0)
                                 {
-                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                    ls_list = ls_list + "," + ls_match.ToString();
+                                    ls_list = ls_list + "," + ls_match;
 
                                     counter++;
                                 }
@@ -825,17 +820,16 @@ namespace Execl
             int counter = 0;
             string str_out_data = null;
             string ls_key = null;
-            string ls_text = null;;
+            string ls_text = null;
             string ls_narrowed_list = null;
             string ls_list = null;
             string ls_match = null;
-            string ls_meta2_aimata = str_get_value;
-            string[] ls_words = ls_meta2_aimata.Split(new char[] { ',' });
+            string[] ls_words = str_get_value.Split(new char[] { ',' });
             if (!string.IsNullOrEmpty(str_get_value))
             {
                 foreach (string ls_word in ls_words) //不需要c了，直接用这个复写所有c
                 {
-                    ls_key = ls_word.Trim().ToString();
+                    ls_key = ls_word.Trim();
                     if (ls_list != null)
                     {
                         if (ls_key != "")
@@ -848,13 +842,13 @@ namespace Execl
                             string[] ls_list_items = ls_match.Split(new char[] { ',' });
                             foreach (string ls_item in ls_list_items)
                             {
-                                ls_text = ls_item.ToString();
+                                ls_text = ls_item;
                                 //被删除的部分要同左插入
                                 if (ls_text.StartsWith(ls_key))
                                 {
-                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                    ls_narrowed_list = ls_narrowed_list + "," + ls_match.ToString();
+                                    ls_narrowed_list = ls_narrowed_list + "," + ls_match;
 
                                     counter++;
                                 }
@@ -876,7 +870,7 @@ namespace Execl
                             else
                             {
                                 if (ls_narrowed_list != null)
-                                    ls_list = ls_narrowed_list.ToString();
+                                    ls_list = ls_narrowed_list;
                             }
                         }
                     }
@@ -889,9 +883,9 @@ namespace Execl
                                 ls_text = Convert.ToString(dgv_one.Rows[i].Cells[ii_column].Value);
                                 if (ls_text.IndexOf(ls_key) >= 0)
                                 {
-                                    ls_match = ls_text.ToString();  //这里很重要这里赋值影响读取
+                                    ls_match = ls_text;  //这里很重要这里赋值影响读取
 
-                                    ls_list = ls_list + "," + ls_match.ToString();
+                                    ls_list = ls_list + "," + ls_match;
 
                                     counter++;
                                 }
@@ -1071,7 +1065,7 @@ namespace Execl
             {
                 // Header texts are stored as the first data row, so callers must skip row 0 when
                 // reading values.
-                dr_head[countsub] = Convert.ToString(dgv.Columns[countsub].HeaderText.ToString());
+                dr_head[countsub] = dgv.Columns[countsub].HeaderText.ToString();
             }
             dt.Rows.Add(dr_head);
 
@@ -1109,7 +1103,7 @@ namespace Execl
                     {
                         // Processes that cannot be killed, such as system ones, are logged and the
                         // loop goes on.
-                        ErrorLog.WriteError(ex.Message.ToString());
+                        ErrorLog.WriteError(ex.Message);
                     }
                 }
             }
@@ -1126,8 +1120,7 @@ namespace Execl
         /// <returns></returns>
         public static bool drive_exist(string drive_name)
         {
-            string status = "no";
-            bool status_false = false;
+            bool exists = false;
 
             DriveInfo[] allDrives = DriveInfo.GetDrives();
             foreach (DriveInfo d in allDrives)
@@ -1136,19 +1129,12 @@ namespace Execl
                 // or "c:\" counts; drive names end with a backslash, so a bare "C:" never matches.
                 if (drive_name.IndexOf(d.Name, StringComparison.OrdinalIgnoreCase) >= 0)
                 {
-                    status = "yes";
-                    status_false = true;
+                    exists = true;
                     break;
                 }
-                else
-                    continue;
             }
-            if (status == "yes")
-            { status_false = true; }
-            else
-            { status_false = false; }
 
-            return status_false;
+            return exists;
         }
         #endregion
 
