@@ -76,7 +76,7 @@ namespace Execl
         {
             if (!DriveExist(path))
                 return;
-            dgv_one.DataSource = new OperateExcel().ImportExeclToDB(path, 2, 2, "B", 1);
+            dgv_one.DataSource = new OperateExcel().ImportExcelToDB(path, 2, 2, "B", 1);
             Intelligent.prompt_info("对照库" + dgv_one.Rows.Count + "行：" + path, "1", lbx_info);
         }
 

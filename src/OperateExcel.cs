@@ -1,7 +1,6 @@
 using Excel;
 using System;
 using System.Data;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace Execl
@@ -30,13 +29,13 @@ namespace Execl
 
         }
         /// <summary>
-        /// 导入Execl到数据库中
+        /// 导入Excel到数据库中
         /// </summary>
-        /// <param name="fullFileNameOfExecl">execl文件名称（全称）</param>
-        /// <param name="colNum">execl中的列数量</param>
+        /// <param name="fullFileNameOfExcel">excel文件名称（全称）</param>
+        /// <param name="colNum">excel中的列数量</param>
         /// <param name="contentStartOfRow">execl中真正内容开始的行数</param>
         /// <returns></returns>
-        public DataTable ImportExeclToDB(string fullFileNameOfExecl, int colNum, int contentStartOfRow, string excelMaxColumnName, int primaryKeyOfExecl)
+        public DataTable ImportExcelToDB(string fullFileNameOfExcel, int colNum, int contentStartOfRow, string excelMaxColumnName, int primaryKeyOfExcel)
         {
             DataTable dt = new DataTable();
             try
@@ -44,13 +43,12 @@ namespace Execl
                 Excel.Application excel = new Excel.ApplicationClass();
                 excel.Visible = false;       //excel对用户不可见
                 #region//开始打开Excel数据部分
-                if (fullFileNameOfExecl != "")
+                if (fullFileNameOfExcel != "")
                 {
                     try
                     {
-                        Excel.Workbook workbook = excel.Workbooks.Open(fullFileNameOfExecl, 0, true, 5, "", "", true, Excel.XlPlatform.xlWindows, "", false, false, 0, 0, 0, true);
+                        Excel.Workbook workbook = excel.Workbooks.Open(fullFileNameOfExcel, 0, true, 5, "", "", true, Excel.XlPlatform.xlWindows, "", false, false, 0, 0, 0, true);
                         Excel.Sheets sheets = workbook.Worksheets;
-                        Object missing = System.Reflection.Missing.Value;
                         string colName = "";
                         for (int i = 0; i < colNum; i++)//动态创建table中的列
                         {
@@ -61,7 +59,7 @@ namespace Execl
                                 colName = ((char)(65 + i)).ToString();//ASCLL码：65-90是大写字母，97-122为小写字母
                             else
                                 colName = "A" + ((char)(i + 39)).ToString();//超过大写字母的，就加一个字母在前面
-                            dt.Columns.Add(colName, Type.GetType("System.String"));
+                            dt.Columns.Add(colName, typeof(string));
                         }
                         Excel.Worksheet worksheet = (Excel.Worksheet)sheets.get_Item(1);//excel中的第一张sheet
                         // Rows are 1-based Excel rows, and reading stops at row 65535 even when
@@ -74,15 +72,15 @@ namespace Execl
                             // The key column index is 1-based within the A-to-excelMaxColumnName
                             // range. If it is greater than the range width, GetValue throws and
                             // the catch below shows the error.
-                            if (myValues.GetValue(1, primaryKeyOfExecl) == null)//用来判断Excel中某一行的主键列为空即跳出Excel数据的读取
+                            if (myValues.GetValue(1, primaryKeyOfExcel) == null)//用来判断Excel中某一行的主键列为空即跳出Excel数据的读取
                                 break;//break这里是为了跳出for循环，不再读Excel
-                            string[] rowDataArray1 = ArrayToStringArray(myValues);//这里要手动将数据转为字符数组类型
+                            string[] rowDataArray = ArrayToStringArray(myValues);//这里要手动将数据转为字符数组类型
                             DataRow dr = dt.NewRow();
                             // The range width must not exceed colNum, or dr[j] goes past the
                             // table's columns and throws.
                             for (int j = 0; j < myValues.Length; j++)
                             {
-                                dr[j] = rowDataArray1[j];
+                                dr[j] = rowDataArray[j];
                             }
 
                             dt.Rows.Add(dr);
