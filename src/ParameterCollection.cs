@@ -4,12 +4,12 @@ using System.Collections.Generic;
 namespace Execl
 {
     /// <summary>
-    /// 参数集合对象 - execl到数据库 由于融合多个问题 选择型的集合参数
+    /// 参数集合对象 - excel到数据库 由于融合多个问题 选择型的集合参数
     /// </summary>
     public class ParameterCollection : System.Collections.CollectionBase//加入集合基类以实现参数类型的集合识别
     {
         #region 属性
-        private string datefield;
+        private string datafield;
         private string excelfield;
 
         #endregion
@@ -18,11 +18,11 @@ namespace Execl
         /// <summary>
         /// 以列名对照构造参数
         /// </summary>
-        /// <param name="datefield"></param>
+        /// <param name="datafield"></param>
         /// <param name="excelfield"></param>
-        public ParameterCollection(string datefield, string excelfield)
+        public ParameterCollection(string datafield, string excelfield)
         {
-            this.datefield = datefield;
+            this.datafield = datafield;
             this.excelfield = excelfield;
         }
 
@@ -38,10 +38,10 @@ namespace Execl
         /// <summary>
         /// DataTable的列名
         /// </summary>
-        public string Datefield
+        public string Datafield
         {
-            get { return datefield; }
-            set { datefield = value; }
+            get { return datafield; }
+            set { datafield = value; }
         }
         /// <summary>
         /// Excel中的列名
@@ -69,11 +69,11 @@ namespace Execl
         /// <summary>
         /// 添加参数字段对照
         /// </summary>
-        /// <param name="datefield">DataTable的列名</param>
+        /// <param name="datafield">DataTable的列名</param>
         /// <param name="excelfield">Excel的列名</param>
-        public void Add(string datefield, string excelfield)
+        public void Add(string datafield, string excelfield)
         {
-            ParameterCollection objparameter = new ParameterCollection(datefield, excelfield); //集合允许直接添加xx字段
+            ParameterCollection objparameter = new ParameterCollection(datafield, excelfield); //集合允许直接添加xx字段
             this.List.Add(objparameter);//返还集合添加
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using System.IO;
 namespace Execl
@@ -22,7 +21,7 @@ namespace Execl
         /// <summary>
         /// 已打开的工作簿
         /// </summary>
-        private static IWorkbook hssfworkbook;
+        private static IWorkbook workbook;
 
         /// <summary>
         /// excel路径
@@ -69,7 +68,7 @@ namespace Execl
             {
                 // WorkbookFactory detects .xls or .xlsx from content; the stream can close
                 // afterwards because the workbook is loaded into memory.
-                hssfworkbook = WorkbookFactory.Create(readfiles); //文件混合转化2003版格式和2010.2以上
+                workbook = WorkbookFactory.Create(readfiles); //文件混合转化2003版格式和2010.2以上
             }
         }
         /// <summary>
@@ -84,7 +83,7 @@ namespace Execl
         {
             // Only the first sheet is read, and the workbook is static, so the last opened file is
             // shared by every instance.
-            ISheet sheet = hssfworkbook.GetSheetAt(0);
+            ISheet sheet = workbook.GetSheetAt(0);
             DataTable table = new DataTable();
             // Matched column numbers are kept as ",-1,3,5,"; delimiters on both sides stop 1 from
             // matching inside 12.
@@ -98,7 +97,7 @@ namespace Execl
                     if (Parameters[j].Excelfield.Trim() == sheet.GetRow(0).GetCell(a, MissingCellPolicy.CREATE_NULL_AS_BLANK).ToString().Trim())
                     {
                         index += a + ",";
-                        DataColumn dc = new DataColumn(Parameters[j].Datefield.Trim());
+                        DataColumn dc = new DataColumn(Parameters[j].Datafield.Trim());
                         table.Columns.Add(dc);
                         break;
                     }
@@ -152,7 +151,7 @@ namespace Execl
         /// <returns></returns>
         public DataTable ToDataTable(int rowindex, int cellindex, int cellsize)
         {
-            ISheet sheet = hssfworkbook.GetSheetAt(0);
+            ISheet sheet = workbook.GetSheetAt(0);
             DataTable table = new DataTable();
             string index = ",-1,";
             for (int a = cellindex; a < cellindex + cellsize; ++a)
@@ -162,7 +161,7 @@ namespace Execl
                     if (Parameters[j].Excelfield.Trim() == sheet.GetRow(0).GetCell(a, MissingCellPolicy.CREATE_NULL_AS_BLANK).ToString().Trim())
                     {
                         index += a + ",";
-                        DataColumn dc = new DataColumn(Parameters[j].Datefield.Trim());
+                        DataColumn dc = new DataColumn(Parameters[j].Datafield.Trim());
                         table.Columns.Add(dc);
                         break;
                     }
