@@ -14,11 +14,11 @@ namespace Execl
         {
             #region 程序唯一性
             //自动建立/System.Windows.Forms.Application.ProductName标识
-            bool model;
-            // A named mutex owned at creation; model is false when another process already holds
+            bool createdNew;
+            // A named mutex owned at creation; createdNew is false when another process already holds
             // that name, so the ProductName must stay unique.
-            System.Threading.Mutex instance = new Mutex(true, Application.ProductName, out model);
-            if (model)   //程序运行唯一性用的model，而model去掉判定假使用其他办法判定作为判定条件
+            System.Threading.Mutex instance = new Mutex(true, Application.ProductName, out createdNew);
+            if (createdNew)   //程序运行唯一性用的createdNew，而createdNew去掉判定假使用其他办法判定作为判定条件
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
