@@ -33,7 +33,7 @@ namespace Execl
         /// </summary>
         /// <param name="fullFileNameOfExcel">excel文件名称（全称）</param>
         /// <param name="colNum">excel中的列数量</param>
-        /// <param name="contentStartOfRow">execl中真正内容开始的行数</param>
+        /// <param name="contentStartOfRow">excel中真正内容开始的行数</param>
         /// <returns></returns>
         public DataTable ImportExcelToDB(string fullFileNameOfExcel, int colNum, int contentStartOfRow, string excelMaxColumnName, int primaryKeyOfExcel)
         {
